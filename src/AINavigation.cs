@@ -33,6 +33,7 @@ public class AINavigation : MonoBehaviour
 		if(GameController.playerHealth <= 0 || GameController.gamePaused == true ){
 			CharacterToAnimate.GetComponent<Animation>().Stop();
 			naveAgent.Stop();
+			isEnemyAttack = false;
 			return;
 		}
 
@@ -76,6 +77,7 @@ public class AINavigation : MonoBehaviour
 			}
 
 			naveAgent.destination = Target.position;
+			naveAgent.Resume();
 			 isEnemyAttack = false;
 		}	
 	}

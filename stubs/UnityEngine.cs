@@ -155,20 +155,20 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-	// Goes straight to its destination; a new one resumes it after Stop.
+	// Goes straight to its destination; Stop holds it until Resume.
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed, acceleration;
-		bool stopped = true;
-		Vector3 target;
-		public Vector3 destination { get => target; set => (target, stopped) = (value, false); }
+		public Vector3 destination;
+		bool stopped;
 		public void Stop() => stopped = true;
+		public void Resume() => stopped = false;
 
 		void Update()
 		{
-			float left = Vector3.Distance(target, transform.position);
+			float left = Vector3.Distance(destination, transform.position);
 			if (!stopped && left > 0)
-				transform.position += (target - transform.position) * (Math.Min(speed * Time.deltaTime, left) / left);
+				transform.position += (destination - transform.position) * (Math.Min(speed * Time.deltaTime, left) / left);
 		}
 	}
 }

@@ -36,8 +36,11 @@ public class JobTests
 		float health = playerHealth;
 		Engine.Frame();
 		Assert.InRange(health - playerHealth, 0.06f, 0.12f);
-		new GameObject("Wall").AddComponent<CapsuleCollider>().transform.position = new(2, 0, 0);
+		gamePaused = true;
 		health = playerHealth;
+		s.Run(1);
+		gamePaused = false;
+		new GameObject("Wall").AddComponent<CapsuleCollider>().transform.position = new(2, 0, 0);
 		s.Run(1);
 		Assert.Equal(health, playerHealth);
 	}

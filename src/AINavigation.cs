@@ -50,7 +50,7 @@ public class AINavigation : MonoBehaviour
 			}
 			// Only "Zombie" overrides a playing hit animation.
 			if(gameObject.name == "Zombie") {
-			    GetComponent<Animation>().Play(attack.name); ;
+			    GetComponent<Animation>().Play(attack.name);
 			}else if(!GetComponent<Animation>().IsPlaying(hitAnim.name)){
 				 GetComponent<Animation>().Play(attack.name);
 			}
@@ -71,7 +71,7 @@ public class AINavigation : MonoBehaviour
 
 			//play zombie run animation.
 			if(gameObject.name == "Zombie") {
-				GetComponent<Animation>().Play(Run.name); ;
+				GetComponent<Animation>().Play(Run.name);
 			}else if(!GetComponent<Animation>().IsPlaying(hitAnim.name)){
 				GetComponent<Animation>().Play(Run.name);
 			}

@@ -36,7 +36,7 @@ public class DamageManager : MonoBehaviour
 		Destroy(gameObject.GetComponent<CapsuleCollider>());
 		gameObject.tag = "Nothing";
 
-		gameObject.GetComponent<Animation>().GetComponent<Animation>()[deadAnim.name].speed = 0.3f;
+		gameObject.GetComponent<Animation>()[deadAnim.name].speed = 0.3f;
 		gameObject.GetComponent<Animation>().Play(deadAnim.name, PlayMode.StopAll);
 		// The corpse remains 6 seconds, playing death at 0.3 speed.
 		Destroy(gameObject, 6);

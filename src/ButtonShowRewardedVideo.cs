@@ -1,5 +1,4 @@
 using AppAdvisory.Ads;
-using System;
 using UnityEngine;
 
 public class ButtonShowRewardedVideo : ButtonBase
@@ -12,10 +11,9 @@ public class ButtonShowRewardedVideo : ButtonBase
     public override void OnClicked()
     {
         // The result flag is only logged; this example grants no reward either way.
-        Action<bool> adsNotificationDel = delegate(bool obj)
+        AdsManager.instance.ShowRewardedVideo(delegate(bool success)
         {
-            UnityEngine.MonoBehaviour.print("rewarded video success ? ===> " + obj);
-        };
-        AdsManager.instance.ShowRewardedVideo(adsNotificationDel);
+            print("rewarded video success ? ===> " + success);
+        });
     }
 }

@@ -5,7 +5,7 @@ public class EnemyAI : MonoBehaviour {
 
     public Transform[] patrollingPoints;
     public UnityEngine.AI.NavMeshAgent enemyAIAgent;
-    int initialPatrolIndex;
+    int currentPatrolIndex;
     float timeToStopEnemy = 5f;
     bool enemyPointing;
 
@@ -20,7 +20,7 @@ public class EnemyAI : MonoBehaviour {
     void EnemyPatrolling()
     {
         // patrollingPoints needs at least one entry; patrol starts at index 0.
-        float dist = Vector3.Distance(transform.position, patrollingPoints[initialPatrolIndex].position);
+        float dist = Vector3.Distance(transform.position, patrollingPoints[currentPatrolIndex].position);
 
         // Within 3 units, or while pausing, the enemy stays put for 5 seconds playing the attack
         // clip.
@@ -30,7 +30,7 @@ public class EnemyAI : MonoBehaviour {
             enemyAIAgent.speed = 2f;
             enemyAIAgent.acceleration = 4f;
             GetComponent<Animation>().Play(walkAnim.name);
-            enemyAIAgent.destination = patrollingPoints[initialPatrolIndex].position;
+            enemyAIAgent.destination = patrollingPoints[currentPatrolIndex].position;
         }
         else
         {
@@ -42,14 +42,14 @@ public class EnemyAI : MonoBehaviour {
             {
                 enemyPointing = false;
                 // After the last point the route wraps, e.g. three points give 0, 1, 2, 0.
-                if(initialPatrolIndex < patrollingPoints.GetLength(0)-1)
+                if(currentPatrolIndex < patrollingPoints.GetLength(0)-1)
                 {
-                    initialPatrolIndex = initialPatrolIndex + 1;
+                    currentPatrolIndex = currentPatrolIndex + 1;
                     timeToStopEnemy = 5f;
                 }
                 else
                 {
-                    initialPatrolIndex = 0;
+                    currentPatrolIndex = 0;
                     timeToStopEnemy = 5f;
                 }
             }

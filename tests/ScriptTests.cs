@@ -4,7 +4,7 @@ using Xunit;
 using static GameController;
 
 // A fresh scene each: the player at 0, the zombie on the x axis at 100.
-public class JobTests
+public class ScriptTests
 {
 	DemoScene s = new DemoScene();
 	System.IO.StringWriter output = new();
@@ -12,7 +12,7 @@ public class JobTests
 	Animation anim => s.zombie.GetComponent<Animation>();
 	float distance => MathF.Round(s.zombie.transform.position.X);
 
-	public JobTests() => Console.SetOut(output);
+	public ScriptTests() => Console.SetOut(output);
 
 	[Fact]
 	public void Chase()
